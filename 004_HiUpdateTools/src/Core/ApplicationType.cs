@@ -1,0 +1,10 @@
+namespace HiUpdateTools.Core
+{
+    public enum ApplicationType
+    {
+        WinApplication,
+        Service,
+        WebApplication,
+        AndroidApplication
+    }
+}

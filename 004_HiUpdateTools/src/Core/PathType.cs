@@ -1,0 +1,11 @@
+namespace HiUpdateTools.Core
+{
+    public enum PathType
+    {
+        http,
+        https,
+        ftp,
+        ftps,
+        file
+    }
+}
