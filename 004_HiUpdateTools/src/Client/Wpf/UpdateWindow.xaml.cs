@@ -26,42 +26,6 @@ namespace HiUpdateTools.Client.Wpf
             Dispatcher.Invoke(action);
         }
 
-        private static bool IsInside(string baseDir, string path)
-        {
-            string root = Path.GetFullPath(baseDir).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
-            string full = Path.GetFullPath(path);
-            return full.Length > root.Length && full.StartsWith(root, StringComparison.OrdinalIgnoreCase);
-        }
-
-        private void Copy(string sourceDir, string targetDir)
-        {
-            if (!Directory.Exists(targetDir)) Directory.CreateDirectory(targetDir);
-
-            Directory.GetFiles(targetDir, "*.tmp").ToList().ForEach((file) => File.Delete(file));
-            Directory.GetFiles(targetDir, "*.PendingOverwrite").ToList().ForEach((file) => File.Delete(file));
-
-            foreach (var file in Directory.GetFiles(sourceDir))
-            {
-                if (file.IndexOf(".deploy") > -1)
-                {
-                    using (Ionic.Zip.ZipFile zip = Ionic.Zip.ZipFile.Read(file))
-                    {
-                        foreach (Ionic.Zip.ZipEntry entry in zip)
-                        {
-                            if (!IsInside(targetDir, Path.Combine(targetDir, entry.FileName)))
-                                throw new InvalidDataException(string.Format("Entry {0} lies outside of {1}", entry.FileName, targetDir));
-                            entry.Extract(targetDir, Ionic.Zip.ExtractExistingFileAction.OverwriteSilently);
-                        }
-                    }
-                }
-                else
-                    File.Copy(file, System.IO.Path.Combine(targetDir, System.IO.Path.GetFileName(file)), true);
-            }
-
-            foreach (var dir in Directory.GetDirectories(sourceDir))
-                Copy(dir, Path.Combine(targetDir, Path.GetFileName(dir)));
-        }
-
         private void Window_Initialized(object sender, EventArgs e)
         {
             if (!App.AppMutex.WaitOne(0, false))
@@ -98,7 +62,7 @@ namespace HiUpdateTools.Client.Wpf
                 string RootPath = Path.GetDirectoryName(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName);
                 string VersionPath = RootPath + "\\" + Checker.ServerConfg.Version + "\\";
 
-                if (!IsInside(RootPath, VersionPath))
+                if (!UpdateChecker.IsInside(RootPath, VersionPath))
                     throw new InvalidDataException(string.Format("Version folder {0} lies outside of {1}", VersionPath, RootPath));
 
                 if (Directory.Exists(VersionPath))
@@ -133,7 +97,7 @@ namespace HiUpdateTools.Client.Wpf
                                 file.Name.Replace(@"\", "/")
                                 ));
 
-                            if (!IsInside(VersionPath, VersionPath + file.Name) || !IsInside(RootPath, RootPath + file.Name))
+                            if (!UpdateChecker.IsInside(VersionPath, VersionPath + file.Name) || !UpdateChecker.IsInside(RootPath, RootPath + file.Name))
                                 throw new InvalidDataException(string.Format("File {0} lies outside of {1}", file.Name, RootPath));
 
                             string localFile = RootPath + file.Name;
@@ -160,7 +124,7 @@ namespace HiUpdateTools.Client.Wpf
                             lbStatus.Content = string.Format("Prepare run application...");
                             pbTotal.Visibility = Visibility.Hidden;
                         });
-                        Copy(VersionPath, RootPath);
+                        UpdateChecker.Copy(VersionPath, RootPath);
                         Directory.Delete(VersionPath, true);
                         RunOnUiThread(() => {
                             lbStatus.Content = string.Format("Runnnig application...");

@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using HiUpdateTools.Client.Win;
+using HiUpdateTools.Core;
+using Ionic.Zip;
+using Xunit;
+
+namespace HiUpdateTools.Tests
+{
+    public class ClientTests
+    {
+        public static string NewFolder()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        /// <summary>
+        /// Packs a file as the publisher does: one zip per file, its entry at the root.
+        /// </summary>
+        static void Pack(string dir, string name, string text)
+        {
+            Directory.CreateDirectory(dir);
+            using (ZipFile zip = new ZipFile())
+            {
+                zip.AddEntry(name, text);
+                zip.Save(Path.Combine(dir, Path.GetFileName(name) + ".deploy"));
+            }
+        }
+
+        /// <summary>
+        /// An update location holding version 1.0.1 of the client test program with a new data.txt.
+        /// </summary>
+        static string Publish()
+        {
+            string server = NewFolder();
+            Pack(Path.Combine(server, "1.0.1"), "data.txt", "new");
+            new ServerConfig()
+            {
+                Name = "HiUpdateTools.Client.Test",
+                Version = "1.0.1",
+                Files = new List<ServerConfigFile>() { new ServerConfigFile() { Name = @"\data.txt", Date = DateTime.UtcNow, Size = 3 } }
+            }.Save(Path.Combine(server, "ServerConfig.xml"));
+            return server;
+        }
+
+        static string SaveClientConfig(string dir, bool autoUpdate)
+        {
+            string file = Path.Combine(dir, "ClientConfig.xml");
+            new ClientConfig() { ClientPathType = PathType.file, ClientPath = Publish(), ClientAnonymous = true, AutoUpdate = autoUpdate }.Save(file);
+            return file;
+        }
+
+        [Fact]
+        public void CheckIsTrueOnlyForANewerVersion()
+        {
+            string config = SaveClientConfig(NewFolder(), false);
+            using (UpdateChecker checker = new UpdateChecker(config, new Version(1, 0, 0, 0)))
+            {
+                Assert.True(checker.Check());
+                Assert.Equal("HiUpdateTools.Client.Test", checker.ServerConfg.Name);
+            }
+            using (UpdateChecker checker = new UpdateChecker(config, new Version(1, 0, 1)))
+            {
+                Assert.False(checker.Check());
+            }
+        }
+
+        [Fact]
+        public void CopyUnpacksEachPackageAndRefusesAnEntryOutsideTheTarget()
+        {
+            string source = NewFolder(), target = NewFolder();
+            Pack(source, "a.txt", "a");
+            Pack(Path.Combine(source, "sub"), "b.txt", "b");
+
+            UpdateChecker.Copy(source, target);
+
+            Assert.Equal("a", File.ReadAllText(Path.Combine(target, "a.txt")));
+            Assert.Equal("b", File.ReadAllText(Path.Combine(target, "sub", "b.txt")));
+
+            string evil = NewFolder();
+            Pack(evil, "../evil.txt", "x");
+            Assert.Throws<InvalidDataException>(() => UpdateChecker.Copy(evil, target));
+            Assert.False(File.Exists(Path.Combine(target, "..", "evil.txt")));
+        }
+
+        [Fact]
+        public void ClientTestProgramStartsTheUpdaterThatInstallsTheNewVersion()
+        {
+            string app = NewFolder();
+            foreach (string name in new[] { "HiUpdateTools.Client.Test.exe", "HiUpdateTools.Client.Win.exe", "HiUpdateTools.Core.dll", "DotNetZip.dll" })
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name), Path.Combine(app, name));
+            File.WriteAllText(Path.Combine(app, "data.txt"), "old");
+            SaveClientConfig(app, true);
+
+            using (Process program = Process.Start(new ProcessStartInfo(Path.Combine(app, "HiUpdateTools.Client.Test.exe")) { WorkingDirectory = app, UseShellExecute = false }))
+            {
+                Assert.True(program.WaitForExit(30000));
+            }
+
+            for (int i = 0; i < 300 && File.ReadAllText(Path.Combine(app, "data.txt")) != "new"; i++)
+                Thread.Sleep(100);
+            Assert.Equal("new", File.ReadAllText(Path.Combine(app, "data.txt")));
+        }
+    }
+}
