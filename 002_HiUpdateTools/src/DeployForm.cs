@@ -655,7 +655,7 @@ namespace HiUpdateTools
             }
             if (!found)
             {
-                conf.Projects.Add(new ProjectConfig() { Name = p, WriteVerion = p == CurrentProject.FullName });
+                conf.Projects.Add(new ProjectConfig() { Name = p, WriteVerion = p == CurrentProject.UniqueName });
             }
         }
 
@@ -725,7 +725,7 @@ namespace HiUpdateTools
         private void lbAboutInfo_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             var sInfo = new ProcessStartInfo("https://project-home.example/");
-            Process.Start(sInfo);
+            System.Diagnostics.Process.Start(sInfo);
         }
         private void cbClientAnonymous_CheckedChanged(object sender, EventArgs e)
         {
