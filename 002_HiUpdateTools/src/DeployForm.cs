@@ -286,6 +286,7 @@ namespace HiUpdateTools
             {
                 SetStatus("Error: " + ex.Message, Color.Red, DeployState.Error);
                 WriteLine("Error throw exception in Deploay '{0}' + {1}", ex.Message, ex.StackTrace);
+                btDeploy.Enabled = true;
             }
         }
 
