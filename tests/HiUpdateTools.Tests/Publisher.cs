@@ -12,7 +12,7 @@ namespace HiUpdateTools.Tests
     /// </summary>
     class Publisher : IDisposable
     {
-        static StringWriter output = new StringWriter();
+        StringWriter output = new StringWriter();
         Thread thread;
         DeployForm form;
 

@@ -67,6 +67,7 @@ namespace HiUpdateTools.Tests
             using (Publisher publisher = new Publisher(app))
             {
                 Assert.Contains("HiUpdateTools.Client.Wpf.exe", publisher.Output);
+                Assert.DoesNotContain("HiUpdateTools.Client.Win.exe", publisher.Output);
             }
         }
 
