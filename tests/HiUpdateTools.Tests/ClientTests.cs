@@ -102,9 +102,24 @@ namespace HiUpdateTools.Tests
                 Assert.True(program.WaitForExit(30000));
             }
 
-            for (int i = 0; i < 300 && File.ReadAllText(Path.Combine(app, "data.txt")) != "new"; i++)
+            for (int i = 0; i < 300 && ReadOrNull(Path.Combine(app, "data.txt")) != "new"; i++)
                 Thread.Sleep(100);
-            Assert.Equal("new", File.ReadAllText(Path.Combine(app, "data.txt")));
+            Assert.Equal("new", ReadOrNull(Path.Combine(app, "data.txt")));
+        }
+
+        /// <summary>
+        /// The file's text, or null at the moment when the updater has the file out of place.
+        /// </summary>
+        static string ReadOrNull(string file)
+        {
+            try
+            {
+                return File.ReadAllText(file);
+            }
+            catch (IOException)
+            {
+                return null;
+            }
         }
     }
 }
