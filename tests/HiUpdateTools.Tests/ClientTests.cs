@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using HiUpdateTools.Client.Win;
 using HiUpdateTools.Core;
@@ -33,9 +34,10 @@ namespace HiUpdateTools.Tests
         }
 
         /// <summary>
-        /// An update location holding version 1.0.1 of the client test program with a new data.txt.
+        /// An update location holding version 1.0.1 of the client test program with a new data.txt,
+        /// and listing the files given, whose packages it lacks.
         /// </summary>
-        static string Publish()
+        static string Publish(params string[] missing)
         {
             string server = NewFolder();
             Pack(Path.Combine(server, "1.0.1"), "data.txt", "new");
@@ -44,14 +46,15 @@ namespace HiUpdateTools.Tests
                 Name = "HiUpdateTools.Client.Test",
                 Version = "1.0.1",
                 Files = new List<ServerConfigFile>() { new ServerConfigFile() { Name = @"\data.txt", Date = DateTime.UtcNow, Size = 3 } }
+                    .Concat(missing.Select(name => new ServerConfigFile() { Name = name, Date = DateTime.UtcNow, Size = 3 })).ToList()
             }.Save(Path.Combine(server, "ServerConfig.xml"));
             return server;
         }
 
-        static string SaveClientConfig(string dir, bool autoUpdate)
+        static string SaveClientConfig(string dir, bool autoUpdate, params string[] missing)
         {
             string file = Path.Combine(dir, "ClientConfig.xml");
-            new ClientConfig() { ClientPathType = PathType.file, ClientPath = Publish(), ClientAnonymous = true, AutoUpdate = autoUpdate }.Save(file);
+            new ClientConfig() { ClientPathType = PathType.file, ClientPath = Publish(missing), ClientAnonymous = true, AutoUpdate = autoUpdate }.Save(file);
             return file;
         }
 
@@ -105,6 +108,34 @@ namespace HiUpdateTools.Tests
             for (int i = 0; i < 300 && ReadOrNull(Path.Combine(app, "data.txt")) != "new"; i++)
                 Thread.Sleep(100);
             Assert.Equal("new", ReadOrNull(Path.Combine(app, "data.txt")));
+        }
+
+        [Fact]
+        public void UpdaterInstallsNothingWhenADownloadFails()
+        {
+            string app = NewFolder();
+            foreach (string name in new[] { "HiUpdateTools.Client.Win.exe", "HiUpdateTools.Core.dll", "DotNetZip.dll" })
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name), Path.Combine(app, name));
+            File.WriteAllText(Path.Combine(app, "data.txt"), "old");
+            // The updater unpacks a folder's files before its subfolders, so data.txt would come first.
+            string config = SaveClientConfig(app, true, @"\sub\more.txt");
+
+            using (Process updater = Process.Start(new ProcessStartInfo(Path.Combine(app, "HiUpdateTools.Client.Win.exe"), "\"" + config + "\" 1.0.0.0") { UseShellExecute = false }))
+            {
+                try
+                {
+                    for (int i = 0; i < 300 && !File.Exists(Path.Combine(app, "1.0.1", "sub", "more.txt.deploy")) && !updater.HasExited; i++)
+                        Thread.Sleep(100);
+                    updater.WaitForExit(2000);
+
+                    Assert.Equal("old", ReadOrNull(Path.Combine(app, "data.txt")));
+                    Assert.True(File.Exists(Path.Combine(app, "1.0.1", "data.txt.deploy")));
+                }
+                finally
+                {
+                    if (!updater.HasExited) updater.Kill();
+                }
+            }
         }
 
         /// <summary>

@@ -106,6 +106,9 @@ namespace HiUpdateTools.Client.Win
                             Checker.Downloader.DownloadFileAsync(url, VersionPath + file.Name + ".deploy");
                             while (IsBusy)
                                 Thread.Sleep(25);
+                            // A failed download stops the update before anything is installed.
+                            if (downloadError != null)
+                                throw downloadError;
 
                         }
                         RunOnUiThread(() =>
@@ -150,9 +153,11 @@ namespace HiUpdateTools.Client.Win
         }
 
         private bool busy = false;
+        private Exception downloadError;
 
         private void Downloader_DownloadFileCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
+            downloadError = e.Error;
             IsBusy = false;
         }
 
