@@ -110,6 +110,8 @@ namespace HiUpdateTools
                 if (item.WriteVerion)
                 {
                     Project prj = FindProject(item.Name);
+                    // A project removed from the solution has no version to write.
+                    if (prj == null) return;
                     Property propVer = prj.Properties.Item("AssemblyVersion");
                     Property propFileVer = prj.Properties.Item("AssemblyFileVersion");
                     propVer.Value = txVersion.Text;
@@ -135,8 +137,11 @@ namespace HiUpdateTools
                 // This lets the status label repaint before the blocking build call.
                 Application.DoEvents();
                 // The last argument waits for the build to finish, so bin\Release is complete
-                // before the worker starts copying.
+                // before the worker starts copying. A failed build leaves stale binaries there, so
+                // nothing is deployed.
                 DTE.Solution.SolutionBuild.BuildProject("Release", CurrentProject.UniqueName, true);
+                if (DTE.Solution.SolutionBuild.LastBuildInfo != 0)
+                    throw new Exception("Release build failed");
                 WriteLine("Run deploy application");
                 SetStatus("Run deploy application...", Color.Gray, DeployState.Run);
                 // Deployment runs on a pool thread so the IDE stays responsive. Exceptions here
@@ -190,65 +195,78 @@ namespace HiUpdateTools
                                     Directory.CreateDirectory(tempServerConfigDir);
 
                                     FTPClient ftp = new FTPClient();
-                                    // The first "/" segment of ServerPath is the host. For
-                                    // example, "host/updates" gives RemoteHost "host" and startDir
-                                    // "/updates/". A path with no folder part gives startDir "/".
-                                    ftp.RemoteHost = conf.ServerPath.Split("/".ToCharArray())[0];
-                                    string startDir = conf.ServerPath.Replace(ftp.RemoteHost, "");
-                                    if (String.IsNullOrEmpty(startDir)) startDir = @"/";
-                                    else
+                                    try
                                     {
-                                        startDir = startDir.TrimEnd("/".ToCharArray()) + "/";
-                                    }
-                                    // The connection must be open before User/Password. In
-                                    // anonymous mode no login is sent.
-                                    ftp.Connect();
-                                    if (!conf.ServerAnonymous)
-                                    {
-                                        ftp.User(conf.ServerUserName);
-                                        ftp.Password(conf.ServerPassword);
-                                    }
-                                    // Binary mode keeps the zipped package bytes and the XML
-                                    // manifest unaltered in transit.
-                                    ftp.TransferType = FTPTransferType.BINARY;
-                                    if (!ExistFolderOnFtp(ftp, startDir + conf.ApplicationName + "/"))
-                                    {
-                                        ftp.MkDir(startDir + conf.ApplicationName + "/");
-                                    }
-                                    if (ftp.Exists(startDir + conf.ApplicationName + "/ServerConfig.xml"))
-                                    {
-                                        // The remote manifest is staged in a local folder because
-                                        // XmlSerializationBase.Load reads from a file path.
-                                        File.WriteAllBytes(tempServerConfigDir + "\\ServerConfig.xml", ftp.Get(startDir + conf.ApplicationName + "/ServerConfig.xml"));
-                                        serverConfig = XmlSerializationBase.Load(tempServerConfigDir + "\\ServerConfig.xml", typeof(ServerConfig)) as ServerConfig;
-                                    }
-                                    else
-                                        serverConfig = new ServerConfig();
+                                        // The first "/" segment of ServerPath is the host. For
+                                        // example, "host/updates" gives RemoteHost "host" and startDir
+                                        // "/updates/". A path with no folder part gives startDir "/".
+                                        ftp.RemoteHost = conf.ServerPath.Split("/".ToCharArray())[0];
+                                        string startDir = conf.ServerPath.Replace(ftp.RemoteHost, "");
+                                        if (String.IsNullOrEmpty(startDir)) startDir = @"/";
+                                        else
+                                        {
+                                            startDir = startDir.TrimEnd("/".ToCharArray()) + "/";
+                                        }
+                                        // The connection must be open before User/Password. In
+                                        // anonymous mode the login is the anonymous one.
+                                        ftp.Connect();
+                                        if (!conf.ServerAnonymous)
+                                        {
+                                            ftp.User(conf.ServerUserName);
+                                            ftp.Password(conf.ServerPassword);
+                                        }
+                                        else
+                                        {
+                                            ftp.User("anonymous");
+                                            ftp.Password("anonymous@");
+                                        }
+                                        // Binary mode keeps the zipped package bytes and the XML
+                                        // manifest unaltered in transit.
+                                        ftp.TransferType = FTPTransferType.BINARY;
+                                        if (!ExistFolderOnFtp(ftp, startDir + conf.ApplicationName + "/"))
+                                        {
+                                            ftp.MkDir(startDir + conf.ApplicationName + "/");
+                                        }
+                                        if (ftp.Exists(startDir + conf.ApplicationName + "/ServerConfig.xml"))
+                                        {
+                                            // The remote manifest is staged in a local folder because
+                                            // XmlSerializationBase.Load reads from a file path.
+                                            File.WriteAllBytes(tempServerConfigDir + "\\ServerConfig.xml", ftp.Get(startDir + conf.ApplicationName + "/ServerConfig.xml"));
+                                            serverConfig = XmlSerializationBase.Load(tempServerConfigDir + "\\ServerConfig.xml", typeof(ServerConfig)) as ServerConfig;
+                                        }
+                                        else
+                                            serverConfig = new ServerConfig();
 
-                                    if (!string.IsNullOrEmpty(serverConfig.Version) && NewVersion.CompareTo(new Version(serverConfig.Version)) <= 0)
-                                    {
-                                        throw new Exception("On destination is exist newer version");
-                                    }
-                                    serverConfig.Version = NewVersion.ToString();
-                                    serverConfig.Name = conf.ApplicationName;
-                                    serverConfig.Files = new List<ServerConfigFile>();
+                                        if (!string.IsNullOrEmpty(serverConfig.Version) && NewVersion.CompareTo(new Version(serverConfig.Version)) <= 0)
+                                        {
+                                            throw new Exception("On destination is exist newer version");
+                                        }
+                                        serverConfig.Version = NewVersion.ToString();
+                                        serverConfig.Name = conf.ApplicationName;
+                                        serverConfig.Files = new List<ServerConfigFile>();
 
-                                    // The version is packaged locally first and then uploaded, so
-                                    // the same Copy routine builds the manifest entries for both
-                                    // targets.
-                                    string tempDir = tempServerConfigDir + "\\" + NewVersion.ToString();
-                                    Directory.CreateDirectory(tempDir);
-                                    Copy(ProjectPath + @"bin\Release\", tempDir);
-                                    string ftpTargetDir = startDir + conf.ApplicationName + "/" + NewVersion.ToString() + "/";
-                                    if (!ExistFolderOnFtp(ftp, ftpTargetDir))
-                                    {
-                                        ftp.MkDir(ftpTargetDir);
+                                        // The version is packaged locally first and then uploaded, so
+                                        // the same Copy routine builds the manifest entries for both
+                                        // targets.
+                                        string tempDir = tempServerConfigDir + "\\" + NewVersion.ToString();
+                                        Directory.CreateDirectory(tempDir);
+                                        Copy(ProjectPath + @"bin\Release\", tempDir);
+                                        string ftpTargetDir = startDir + conf.ApplicationName + "/" + NewVersion.ToString() + "/";
+                                        if (!ExistFolderOnFtp(ftp, ftpTargetDir))
+                                        {
+                                            ftp.MkDir(ftpTargetDir);
+                                        }
+                                        CopyToFtp(ftp, tempDir, ftpTargetDir);
+                                        serverConfig.Save(tempServerConfigDir + "\\ServerConfig.xml");
+                                        // The manifest upload comes last. Clients reading it should
+                                        // find every package of the new version already present.
+                                        ftp.Put(File.ReadAllBytes(tempServerConfigDir + "\\ServerConfig.xml"), startDir + conf.ApplicationName + "/ServerConfig.xml");
                                     }
-                                    CopyToFtp(ftp, tempDir, ftpTargetDir);
-                                    serverConfig.Save(tempServerConfigDir + "\\ServerConfig.xml");
-                                    // The manifest upload comes last. Clients reading it should
-                                    // find every package of the new version already present.
-                                    ftp.Put(File.ReadAllBytes(tempServerConfigDir + "\\ServerConfig.xml"), startDir + conf.ApplicationName + "/ServerConfig.xml");
+                                    finally
+                                    {
+                                        // The connection is closed after a failed deploy as well.
+                                        if (ftp.IsConnected) ftp.Quit();
+                                    }
                                     break;
                                 }
                             case PathType.http:

@@ -101,9 +101,16 @@ namespace VisualStudio
             return projects.Select(project => Forward.For<EnvDTE.Project>(project)).GetEnumerator();
         }
 
+        int lastBuildInfo;
+
+        /// <summary>
+        /// The number of projects that failed in the last build.
+        /// </summary>
+        public int get_LastBuildInfo() { return lastBuildInfo; }
+
         public void BuildProject(string configuration, string projectUniqueName, bool waitForBuildToFinish)
         {
-            projects.Single(project => project.get_UniqueName() == projectUniqueName).Build(configuration);
+            lastBuildInfo = projects.Single(project => project.get_UniqueName() == projectUniqueName).Build(configuration) ? 0 : 1;
         }
     }
 
@@ -185,9 +192,9 @@ namespace VisualStudio
 
         /// <summary>
         /// Builds into bin\&lt;configuration&gt;\ with the versions held here, and copies there the
-        /// items whose CopyToOutputDirectory is set.
+        /// items whose CopyToOutputDirectory is set. False when the build fails.
         /// </summary>
-        public void Build(string configuration)
+        public bool Build(string configuration)
         {
             string output = Path.Combine(Path.GetDirectoryName(fullName), "bin", configuration);
             ProcessStartInfo build = new ProcessStartInfo("dotnet", string.Format("build \"{0}\" -c {1} -o \"{2}\" -p:AssemblyVersion={3} -p:FileVersion={4}",
@@ -196,9 +203,11 @@ namespace VisualStudio
             using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(build))
             {
                 process.WaitForExit();
+                if (process.ExitCode != 0) return false;
             }
             foreach (ProjectItem item in items.Where(item => item.get_Properties().Item("CopyToOutputDirectory").get_Value() != null))
                 File.Copy(item.FileName, Path.Combine(output, Path.GetFileName(item.FileName)), true);
+            return true;
         }
     }
 

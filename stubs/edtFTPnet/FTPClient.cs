@@ -1,5 +1,6 @@
 // A stand-in for edtFTPnet (EnterpriseDT.Net.Ftp), which no package registry serves: only the
 // members that the publisher calls, handing the work on to FluentFTP.
+using System.Net;
 using FluentFTP;
 
 namespace EnterpriseDT.Net.Ftp
@@ -12,16 +13,16 @@ namespace EnterpriseDT.Net.Ftp
 
     public class FTPClient
     {
-        FtpClient client = new FtpClient();
+        FtpClient client = new FtpClient() { Credentials = null };
 
         public string RemoteHost { get; set; }
 
         public FTPTransferType TransferType { get; set; }
 
         /// <summary>
-        /// Here the connection comes before User and Password, and anonymous mode sends no login,
-        /// while FluentFTP logs in inside its own Connect: so it connects, on port 21, when the
-        /// first command needs the connection, with what was given.
+        /// Here the connection comes before User and Password, and no login is sent unless User is
+        /// called, while FluentFTP logs in inside its own Connect: so it connects, on port 21, when
+        /// the first command needs the connection, with what was given.
         /// </summary>
         public void Connect()
         {
@@ -29,7 +30,7 @@ namespace EnterpriseDT.Net.Ftp
 
         public void User(string user)
         {
-            client.Credentials.UserName = user;
+            client.Credentials = new NetworkCredential(user, "");
         }
 
         public void Password(string password)
@@ -79,6 +80,19 @@ namespace EnterpriseDT.Net.Ftp
         public string[] Dir(string dir)
         {
             return Connected.GetNameListing(dir);
+        }
+
+        public bool IsConnected
+        {
+            get { return client.IsConnected; }
+        }
+
+        /// <summary>
+        /// Sends QUIT and closes the connection.
+        /// </summary>
+        public void Quit()
+        {
+            client.Disconnect();
         }
     }
 }

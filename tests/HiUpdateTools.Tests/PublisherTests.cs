@@ -149,13 +149,12 @@ namespace HiUpdateTools.Tests
         public void DeployToAnFtpServerPutsThePackagesAndTheManifestThereForTheClient()
         {
             string root = ClientTests.NewFolder();
-            using (Process ftp = Process.Start(new ProcessStartInfo("/usr/bin/python3", "-m pyftpdlib -p 21 -w -d " + root + " -u deployer -P secret") { UseShellExecute = false }))
+            string app = Publisher.NewProject(ClientTests.NewFolder(), "App");
+            using (Process ftp = StartFtp(root, " -u deployer -P secret"))
             {
                 try
                 {
-                    while (!Listens(21))
-                        Thread.Sleep(100);
-                    using (Publisher publisher = new Publisher(Publisher.NewProject(ClientTests.NewFolder(), "App")))
+                    using (Publisher publisher = new Publisher(app))
                     {
                         publisher.Set("txVersion", "1.0.1");
                         publisher.Do(p =>
@@ -183,8 +182,38 @@ namespace HiUpdateTools.Tests
                 finally
                 {
                     ftp.Kill();
+                    ftp.WaitForExit();
                 }
             }
+
+            // A server that takes only anonymous logins gets the next version in anonymous mode.
+            using (Process ftp = StartFtp(root, ""))
+            {
+                try
+                {
+                    using (Publisher publisher = new Publisher(app))
+                    {
+                        publisher.Set("txVersion", "1.0.2");
+                        publisher.Do(p => p.Find<CheckBox>("chServerAnonymous").Checked = true);
+
+                        Assert.Equal("deploy is successfully done", publisher.Deploy());
+                    }
+
+                    Assert.Equal("1.0.2", Load<ServerConfig>(Path.Combine(root, "App", "ServerConfig.xml")).Version);
+                }
+                finally
+                {
+                    ftp.Kill();
+                }
+            }
+        }
+
+        static Process StartFtp(string root, string login)
+        {
+            Process ftp = Process.Start(new ProcessStartInfo("/usr/bin/python3", "-m pyftpdlib -p 21 -w -d " + root + login) { UseShellExecute = false });
+            while (!Listens(21))
+                Thread.Sleep(100);
+            return ftp;
         }
 
         static bool Listens(int port)
@@ -200,9 +229,10 @@ namespace HiUpdateTools.Tests
         }
 
         [Fact]
-        public void DeployRefusesHttpHttpsFtpsAndABadVersionText()
+        public void DeployRefusesHttpHttpsFtpsABadVersionTextAndAFailedBuild()
         {
-            using (Publisher publisher = new Publisher(Publisher.NewProject(ClientTests.NewFolder(), "App")))
+            string app = Publisher.NewProject(ClientTests.NewFolder(), "App");
+            using (Publisher publisher = new Publisher(app))
             {
                 publisher.Set("txVersion", "abc");
                 Assert.StartsWith("Error: ", publisher.Deploy());
@@ -214,6 +244,14 @@ namespace HiUpdateTools.Tests
                 Assert.Equal("Error: Https deployment is not yet supported.To deploy the Web server use FTP or filesystem.", publisher.Deploy());
                 publisher.Do(p => p.Find<ComboBox>("cbServerPathType").SelectedItem = PathType.ftps);
                 Assert.Equal("Error: ftps deployment is not yet supported.To deploy the ftp server use FTP or filesystem.", publisher.Deploy());
+
+                // The builds above left binaries in bin\Release, which a failed build must not publish.
+                string server = ClientTests.NewFolder();
+                File.WriteAllText(Path.Combine(Path.GetDirectoryName(app), "Program.cs"), "class Program {");
+                publisher.Do(p => p.Find<ComboBox>("cbServerPathType").SelectedItem = PathType.file);
+                publisher.Set("txServerPath", server);
+                Assert.StartsWith("Error: ", publisher.Deploy());
+                Assert.Empty(Directory.GetFileSystemEntries(server));
             }
         }
     }
