@@ -148,7 +148,6 @@ namespace HiUpdateTools
                 // never reach the outer catch, so the inner catch reports them.
                 ThreadPool.QueueUserWorkItem(delegate
                 {
-                    Action ac;
                     try
                     {
                         #region deploay
@@ -289,11 +288,10 @@ namespace HiUpdateTools
                     {
                         // The finally block re-enables Deploy on success and on error alike.
                         // Controls must be touched on the UI thread, hence RunOnUiThread.
-                        ac = () =>
+                        RunOnUiThread(() =>
                         {
                         btDeploy.Enabled = true;
-                        };
-                        RunOnUiThread(ac);
+                        });
                     }
                 });
 
@@ -314,7 +312,7 @@ namespace HiUpdateTools
         public void RunOnUiThread(Action action)
         {
             if (InvokeRequired)
-                Invoke((Delegate)action);
+                Invoke(action);
             else action.Invoke();
         }
 
