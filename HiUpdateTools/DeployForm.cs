@@ -532,7 +532,7 @@ namespace HiUpdateTools
                 clientConfig = new ClientConfig();
                 clientConfig.Save(ProjectPath + "ClientConfig.xml");
                 clientConfFile = CurrentProject.ProjectItems.AddFromFile(ProjectPath + "ClientConfig.xml");
-                clientConfFile.Properties.Item("CopyToOutputDirectory").Value = 2;
+                clientConfFile.Properties.Item("CopyToOutputDirectory").Value = (int)VSLangProj80.__COPYTOOUTPUTSTATE.COPYTOOUTPUTSTATE_PreserveNewestFile;
                 CurrentProject.Save("");
             }
             else
